@@ -47,7 +47,7 @@ namespace DrawMethod_UT_Z_WCQ_D_N
                     double posX = d["x"];
                     double posY = d["y"];
                     double posZ = d["z"];
-                    double northAngle = d["\x5317\u504f\u89d2"];
+                    double northAngle = d["北偏角"];
                     Point[] outerProfile = { new Point(-outerWidth, outerOffset, -HQMH1+ outerTopHeight),
                                 new Point(-outerWidth,outerOffset + CQL, -HQMH1+ outerTopHeight),
                                 new Point(-outerWidth,outerOffset + CQL,-HQMH1),
