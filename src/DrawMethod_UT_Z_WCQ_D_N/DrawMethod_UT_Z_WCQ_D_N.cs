@@ -92,8 +92,8 @@ namespace DrawMethod_UT_Z_WCQ_D_N
                     }
 
                     {
-                        Color css = (Color)new WebColorConverter().ConvertFromString(s["color"]);
-                        Tools.SetObjectColor(body, css.R, css.G, css.B);
+                        Color color = (Color)new WebColorConverter().ConvertFromString(s["color"]);
+                        Tools.SetObjectColor(body, color.R, color.G, color.B);
                     }                   
                 }
             );
